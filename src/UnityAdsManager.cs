@@ -117,9 +117,7 @@ public class UnityAdsManager : MonoBehaviour
         {
 
             case ShowResult.Finished:
-                // The logged amount differs from the 50 cash that mainmenucontroller actually
-                // adds.
-                Debug.Log("Video completed. User rewarded " + 250 + " credits.");
+                Debug.Log("Video completed. User rewarded " + 50 + " credits.");
                 // Only a finished video sets the flag; skipped or failed views pay nothing.
                 isVideoWatched = true;
                 break;
