@@ -1,30 +1,12 @@
 using UnityEngine;
 using GoogleMobileAds.Api;
 
-public class GoogleMobileAdsManager : MonoBehaviour
+public class GoogleMobileAdsManager : PersistentSingleton<GoogleMobileAdsManager>
 {
     [SerializeField]
     private string interstitialAdUnitID = "YOUR_INTERSTITIAL_AD_UNIT_ID";
 
     public InterstitialAd interstitial;
-
-    /// <summary>
-    /// Persistent singleton that survives scene loads; later copies destroy themselves in Awake.
-    /// </summary>
-    public static GoogleMobileAdsManager Instance;
-
-    void Awake()
-    {
-        if (Instance == null)
-        {
-            Instance = this;
-            DontDestroyOnLoad(gameObject);
-        }
-        else if (this != Instance)
-        {
-            Destroy(gameObject);
-        }
-    }
 
     // Loads the first interstitial, so one is ready by the first level click.
     void Start()

@@ -4,31 +4,13 @@ using Billing;
 /// <summary>
 /// Buys the no-ads and unlock-levels upgrades; only a paid answer grants anything.
 /// </summary>
-public class IAPManager : MonoBehaviour
+public class IAPManager : PersistentSingleton<IAPManager>
 {
     public const string removeAdsProductID = "removeads";
     public const string unlockLevelsProductID = "unlocklevels";
 
     // The number of level buttons in the level selection; the unlock purchase opens them all.
     public int levelsCount;
-
-    /// <summary>
-    /// Persistent singleton that survives scene loads; later copies destroy themselves in Awake.
-    /// </summary>
-    public static IAPManager Instance;
-
-    void Awake()
-    {
-        if (Instance == null)
-        {
-            Instance = this;
-            DontDestroyOnLoad(gameObject);
-        }
-        else if (this != Instance)
-        {
-            Destroy(gameObject);
-        }
-    }
 
     public void PurchaseRemoveADS()
     {

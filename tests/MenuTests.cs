@@ -178,6 +178,7 @@ public class MenuTests : GameTests
         Run("wait 0.1");
         Assert.Same(first, UnityAdsManager.Instance);
         Assert.Single(Engine.All(), g => g.name == "UnityAdsManager");
+        Assert.Single(Engine.All(), g => g.name == "GoogleMobileAdsManager");
         Assert.Contains("video ad shown", Printed("UnityAdsManager ShowUnityVideoAd"));
     }
 
