@@ -20,11 +20,7 @@ namespace UnityEngine
         public static bool operator ==(Object a, Object b) => Dead(a) ? Dead(b) : !Dead(b) && ReferenceEquals(a, b);
         public static bool operator !=(Object a, Object b) => !(a == b);
 
-        public static void Destroy(Object o)
-        {
-            if (o is GameObject g) g.Kill();
-            else if (o is Component c) { c.gameObject.components.Remove(c); c.destroyed = true; }
-        }
+        public static void Destroy(Object o) => ((GameObject)o).Kill();
 
         public static void DontDestroyOnLoad(Object o) => ((o as Component)?.gameObject ?? (GameObject)o).transform.root.gameObject.kept = true;
 
@@ -135,7 +131,6 @@ namespace UnityEngine
         public Vector3 position { get; set; }
         /// <summary>Kept as the facing direction: no roll, no parent transforms.</summary>
         public Quaternion rotation { get; set; }
-        public Vector3 forward => rotation * Vector3.forward;
 
         public void SetParent(Transform p)
         {
@@ -205,10 +200,7 @@ namespace UnityEngine
         public static implicit operator Color(Color32 c) => new Color(c.r / 255f, c.g / 255f, c.b / 255f, c.a / 255f);
     }
 
-    public struct Rect
-    {
-        public float x, y, width, height;
-    }
+    public struct Rect { }
 
     public struct RaycastHit
     {
