@@ -22,7 +22,7 @@ namespace UnityEngine
 
         public static void Destroy(Object o) => ((GameObject)o).Kill();
 
-        public static void DontDestroyOnLoad(Object o) => ((o as Component)?.gameObject ?? (GameObject)o).transform.root.gameObject.kept = true;
+        public static void DontDestroyOnLoad(Object o) => ((GameObject)o).transform.root.gameObject.kept = true;
 
         public static T FindObjectOfType<T>() where T : Object => Engine.All().SelectMany(g => g.components).OfType<T>().FirstOrDefault();
     }
