@@ -49,6 +49,11 @@ public class Pointer : MonoBehaviour
 
                 }
             }
+            else
+            {
+                ref_Pointer.GetComponent<GUITexture>().color = Color.white;
+                gunAimImage.GetComponent<Image>().color = Color.white;
+            }
 
         }
 

@@ -24,13 +24,14 @@ public class brefingText : MonoBehaviour
     }
 
     /// <summary>
-    /// Any earlier message is cut off first: its pending StopTyping is cancelled and its state is
-    /// reset before the new text starts.
+    /// Any earlier message is cut off first: its pending fade and StopTyping are cancelled and its
+    /// state is reset before the new text starts.
     /// </summary>
     public void StartTyping(int messageNumber)
     {
         isTyping = true;
         DialogueFullAlpha();
+        CancelInvoke("fadeOutEffect");
         CancelInvoke("StopTyping");
         // StopTyping hides the background, so it is reactivated on the next line.
         StopTyping();
@@ -39,11 +40,10 @@ public class brefingText : MonoBehaviour
         // Typing speed is 20 characters per second; 40 characters take about 2 s.
         InvokeRepeating("getBrefingStringText", 0.05f, 0.05f);
 
-        // With sound set to 1 the clip's volume is zeroed rather than muted, and nothing here
-        // restores it.
+        // Sound set to 1 means off: the typing sound is muted.
         if (PlayerPrefs.GetInt(PP.soundPrefs) == 1)
         {
-            gameObject.GetComponent<AudioSource>().volume = 0;
+            gameObject.GetComponent<AudioSource>().mute = true;
         }
         else
         {

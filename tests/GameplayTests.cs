@@ -51,7 +51,7 @@ public class GameplayTests : GameTests
         ReloadGameplay();
         Assert.True(Get<AudioSource>("SManager").mute);
         Run("Briefing StartTyping 10001");
-        Assert.Equal(0, Get<AudioSource>("Briefing").volume);
+        Assert.True(Get<AudioSource>("Briefing").mute);
     }
 
     [Fact]
