@@ -5,7 +5,6 @@ using UnityEngine;
 /// </summary>
 public class PlayerPath : MonoBehaviour
 {
-    private const string soundPrefs = "soprefs";
     public bool moveInLoop;
     float speed;
     bool smoothRotation;

@@ -8,7 +8,6 @@ using UnityEngine.UI;
 public class brefingText : MonoBehaviour
 {
 
-    private const string levelToLoadPreferences = "letoloPrefs";
     public GameObject backGround;
     string brefingtext;
     public Text brefingTextGameObject;

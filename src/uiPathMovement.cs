@@ -5,7 +5,6 @@ using UnityEngine;
 /// </summary>
 public class uiPathMovement : MonoBehaviour
 {
-    private const string soundPrefs = "soprefs";
     public bool moveInLoop;
     float speed;
     bool smoothRotation;
