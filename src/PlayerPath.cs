@@ -74,8 +74,7 @@ public class PlayerPath : MonoBehaviour
 
     float calculateDistance()
     {
-        float distancebetween = Vector3.Distance(transform.position, nextPoint.position);
-        return distancebetween;
+        return Vector3.Distance(transform.position, nextPoint.position);
     }
 
     /// <summary>

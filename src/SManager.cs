@@ -13,7 +13,7 @@ public class SManager : MonoBehaviour
         }
         else
         {
-            gameObject.GetComponent<AudioSource>().mute = false; ;
+            gameObject.GetComponent<AudioSource>().mute = false;
         }
     }
 

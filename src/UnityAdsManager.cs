@@ -51,9 +51,8 @@ public class UnityAdsManager : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-        string gameId = null;
         // Only the Android ID is used on any platform; an empty ID stops initialisation.
-        gameId = androidGameID;
+        string gameId = androidGameID;
         if (string.IsNullOrEmpty(gameId))
         {
             Debug.LogError("Failed to initialize Unity Ads. Game ID is null or empty.");
@@ -117,7 +116,7 @@ public class UnityAdsManager : MonoBehaviour
         {
 
             case ShowResult.Finished:
-                Debug.Log("Video completed. User rewarded " + 50 + " credits.");
+                Debug.Log("Video completed. User rewarded 50 credits.");
                 // Only a finished video sets the flag; skipped or failed views pay nothing.
                 isVideoWatched = true;
                 break;

@@ -12,7 +12,7 @@ public class brefingText : MonoBehaviour
     string brefingtext;
     public Text brefingTextGameObject;
     string tempString;
-    System.Collections.IList messagesToShow;
+    IList messagesToShow;
     int i;
     bool isTyping;
 

@@ -336,8 +336,7 @@ public class mainmenucontroller : MonoBehaviour
         if (PlayerPrefs.GetInt(PP.CashPrefs) >= gunPrices[selectedGun - 1])
         {
             PlayerPrefs.SetInt(PP.CashPrefs, PlayerPrefs.GetInt(PP.CashPrefs) - gunPrices[selectedGun - 1]);
-            int gunNo = selectedGun - 1;
-            PlayerPrefs.SetInt("UnlockWeaponNo" + (gunNo), 1);
+            PlayerPrefs.SetInt("UnlockWeaponNo" + (selectedGun - 1), 1);
             buyButtonGameObject.SetActive(false);
             lockGameObject.SetActive(false);
             equippButtonGameObject.SetActive(true);

@@ -71,8 +71,7 @@ public class uiPathMovement : MonoBehaviour
 
     float calculateDistance()
     {
-        float distancebetween = Vector3.Distance(transform.position, nextPoint.position);
-        return distancebetween;
+        return Vector3.Distance(transform.position, nextPoint.position);
     }
 
     /// <summary>
