@@ -59,7 +59,7 @@ public static class Game
             var color = g.GetComponent<GUITexture>()?.color ?? g.GetComponent<Graphic>()?.color ?? Color.white;
             if (!color.Equals(Color.white)) screen.Append(color.Equals(Color.red) ? " red" : " " + color);
             if (g.GetComponent<Image>() is Image image && !image.enabled) screen.Append(" (hidden)");
-            if (g.GetComponent<AudioSource>() is AudioSource audio && (audio.mute || audio.volume == 0)) screen.Append(audio.mute ? " muted" : " silent");
+            if (g.GetComponent<AudioSource>() is AudioSource audio && audio.mute) screen.Append(" muted");
             if (g.GetComponent<Animator>()?.enabled == true) screen.Append(" animating");
             if (g.GetComponent<Animation>()?.isPlaying == true) screen.Append(" fading");
             if (g.transform.position.magnitude > 0) screen.Append(" at " + g.transform.position);

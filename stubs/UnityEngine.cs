@@ -217,13 +217,12 @@ namespace UnityEngine
     public class AudioSource : Behaviour
     {
         public bool mute;
-        public float volume = 1;
         public bool isPlaying { get; private set; }
 
         public void Play()
         {
             isPlaying = true;
-            if (!mute && volume > 0) Console.WriteLine("Sound: " + name);
+            if (!mute) Console.WriteLine("Sound: " + name);
         }
     }
 
